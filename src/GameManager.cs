@@ -292,7 +292,8 @@ public class GameManager : AdsCalling
     public void checkButton(int index) {
 
         GameObject current = buttonList.GetChild(index).gameObject;
-        Text text = current.GetComponentInChildren<Text>();
+        // The palette may already be hidden by onComplete when a finished picture is replayed.
+        Text text = current.GetComponentInChildren<Text>(true);
         text.font = fontAwesome;
         text.fontSize = 50;
         text.text = check;

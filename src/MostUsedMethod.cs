@@ -230,6 +230,24 @@ public class MostUsedMethod : MonoBehaviour {
         {
             url = getshareUsLink();
         }
+
+        // Hands the text, and the saved screenshot when asked, to the device's share sheet.
+        AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
+        AndroidJavaObject intent = new AndroidJavaObject("android.content.Intent");
+        intent.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
+        intent.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), message + " " + url);
+        if (takeScreenShot)
+        {
+            intent.Call<AndroidJavaObject>("setType", "image/png");
+            AndroidJavaObject uri = new AndroidJavaClass("android.net.Uri").CallStatic<AndroidJavaObject>("parse", "file://" + Application.persistentDataPath + "/" + screenShotName);
+            intent.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uri);
+        }
+        else
+        {
+            intent.Call<AndroidJavaObject>("setType", "text/plain");
+        }
+        AndroidJavaObject currentActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+        currentActivity.Call("startActivity", intentClass.CallStatic<AndroidJavaObject>("createChooser", intent, "Share"));
     }
 
     public void TakeScreenShotandSave()
