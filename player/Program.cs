@@ -14,7 +14,17 @@ public static class Program
     {
         Start();
         string line;
-        while (!Host.quit && (line = Console.ReadLine()) != null) Run(line);
+        while (!Host.quit && (line = Console.ReadLine()) != null)
+        {
+            try
+            {
+                Run(line);
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+            {
+                Host.Print("bad command: " + line);
+            }
+        }
     }
 
     public static void Start()
@@ -39,8 +49,8 @@ public static class Program
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
-        GameObject[] targets = words.Skip(1).Take(words[0] == "drag" ? words.Length : words[0] == "show" || words[0] == "prefs" || words[0] == "frames" || words[0] == "key" ? 0 : 1)
-            .Select(Find).ToArray();
+        int paths = words[0] == "drag" ? words.Length : new[] { "click", "tap", "hold", "color" }.Contains(words[0]) ? 1 : 0;
+        GameObject[] targets = words.Skip(1).Take(paths).Select(Find).ToArray();
         if (Array.IndexOf(targets, null) is int missing && missing >= 0)
         {
             Host.Print("nothing at " + words[missing + 1]);
