@@ -45,10 +45,6 @@ public class ListCellView : EnhancedScrollerCellView
 
     void open(int slot)
     {
-        if (models[slot] == -1)
-        {
-            return;
-        }
         GlobalValues.currentModel = models[slot];
         SceneManager.LoadScene("Game");
     }

@@ -213,7 +213,6 @@ namespace UnityEngine
             var screen = new Texture2D(Screen.width, Screen.height);
             screen.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
             string path = Path.Combine(Application.persistentDataPath, filename);
-            Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllBytes(path, screen.EncodeToPNG());
             Host.Print("file written: " + path);
         });
@@ -253,7 +252,6 @@ namespace UnityEngine
 
         static void Save()
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllLines(file, prefs.Select(p => (p.Value is int ? "int " : p.Value is float ? "float " : "string ") + p.Key + "="
                 + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
         }

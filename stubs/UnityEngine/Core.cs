@@ -539,8 +539,9 @@ namespace UnityEngine
     {
         public static bool isPlaying => Host.playing;
         public static string identifier => "com.example.colorbynumber";
+        /// <summary>PERSISTENT_DATA_PATH, or ./Data; made when it is missing, as the device has it.</summary>
         public static string persistentDataPath =>
-            Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? Path.Combine(Directory.GetCurrentDirectory(), "Data");
+            Directory.CreateDirectory(Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? Path.Combine(Directory.GetCurrentDirectory(), "Data")).FullName;
         public static void OpenURL(string url) => Host.Print("open url: " + url);
         public static void Quit()
         {
