@@ -42,8 +42,8 @@ public static class Program
     }
 
     /// <summary>
-    /// Runs one command. An input takes its frames and one more, so that what it starts (a scene's
-    /// Start) has run when the next command is read.
+    /// Runs one command. An input takes its frames and one more, and one more after each scene it
+    /// loads, so that what it starts (a scene's Start) has run when the next command is read.
     /// </summary>
     public static void Run(string line)
     {
@@ -108,7 +108,13 @@ public static class Program
                 Host.Print("unknown command: " + words[0]);
                 return;
         }
-        Frames(1);
+        int loaded;
+        do
+        {
+            loaded = Host.scenesLoaded;
+            Frames(1);
+        }
+        while (loaded != Host.scenesLoaded && !Host.quit);
     }
 
     /// <summary>A '/'-joined path of names from a root of the scene; "#n" picks the n-th child.</summary>

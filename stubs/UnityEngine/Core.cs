@@ -345,8 +345,11 @@ namespace UnityEngine
         public static IEnumerable<GameObject> All() => roots.ToList().SelectMany(Tree);
         static IEnumerable<GameObject> Tree(GameObject go) => new[] { go }.Concat(go.transform.children.ToList().SelectMany(t => Tree(t.gameObject)));
 
+        public static int scenesLoaded { get; private set; }
+
         public static void LoadScene(string scene)
         {
+            scenesLoaded++;
             foreach (GameObject root in roots.ToList())
                 if (!root.dontDestroy) DestroyNow(root);
             Print("scene: " + scene);
