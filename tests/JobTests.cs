@@ -246,7 +246,7 @@ public class JobTests
         Assert.Null(s.Pref("0"));
     }
 
-    static GameObject Block(string name, Transform parent, float x)
+    internal static GameObject Block(string name, Transform parent, float x)
     {
         var b = new GameObject(name);
         b.AddComponent<MeshFilter>();

@@ -94,11 +94,7 @@ public class RuleTests
         {
             var raw = new GameObject("Raw").transform;
             foreach (var (name, x) in new[] { ("FF0000", 0f), ("FF0000", 0.3f), ("FF0000", 0.6f), ("FF0000", 1.2f), ("00FF00", 3), ("FF0000", 5), ("zzzzzz", 7) })
-            {
-                var block = new GameObject(name);
-                block.transform.SetParent(raw, false);
-                block.transform.position = new Vector3(x, 0, 0);
-            }
+                Block(name, raw, x);
             var editor = new GameObject("Editor").AddComponent<Editor>();
             (editor.character, editor.parentPrefab) = (raw, new GameObject("Row"));
             editor.removeOverlap();
