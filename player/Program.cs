@@ -1,6 +1,7 @@
 // The start: builds the assets, loads Home and reads the user's commands, one a line, from standard
 // input until its end or quit, with frames running between.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -49,7 +50,7 @@ public static class Program
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
-        int paths = words[0] == "drag" ? words.Length : new[] { "click", "tap", "hold", "color" }.Contains(words[0]) ? 1 : 0;
+        int paths = words[0] == "drag" ? words.Length : new[] { "click", "tap", "hold", "color", "show" }.Contains(words[0]) ? 1 : 0;
         GameObject[] targets = words.Skip(1).Take(paths).Select(Find).ToArray();
         if (Array.IndexOf(targets, null) is int missing && missing >= 0)
         {
@@ -93,9 +94,7 @@ public static class Program
                 Host.Frame(() => targets[0].GetComponent<ColorPicker>().color = color);
                 break;
             case "show":
-                foreach (GameObject root in words.Length > 1 ? new[] { Find(words[1]) } : Host.All().Where(g => g.transform.parent == null))
-                    if (root == null) Host.Print("nothing at " + words[1]); else
-                    Show(root, 0);
+                foreach (GameObject root in targets.Length > 0 ? targets : Roots()) Show(root, 0);
                 return;
             case "prefs":
                 string file = Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
@@ -123,7 +122,7 @@ public static class Program
         GameObject found = null;
         foreach (string name in path.Split('/'))
         {
-            var children = found == null ? Host.All().Where(g => g.transform.parent == null) : found.transform.Cast<Transform>().Select(t => t.gameObject);
+            var children = found == null ? Roots() : found.transform.Cast<Transform>().Select(t => t.gameObject);
             found = name.StartsWith("#") && int.TryParse(name.Substring(1), out int index)
                 ? children.ElementAtOrDefault(index)
                 : children.FirstOrDefault(g => g.name == name && g.activeInHierarchy) ?? children.FirstOrDefault(g => g.name == name);
@@ -131,6 +130,8 @@ public static class Program
         }
         return found;
     }
+
+    static IEnumerable<GameObject> Roots() => Host.All().Where(g => g.transform.parent == null);
 
     static void Show(GameObject go, int depth)
     {

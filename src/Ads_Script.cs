@@ -32,9 +32,14 @@ public class Ads_Script : MonoBehaviour
             banner1.LoadAd(new AdRequest());
             banner2 = new BannerView(GlobalValues.bannerID2, AdPosition.Bottom);
             banner2.LoadAd(new AdRequest());
-            interstitial = new InterstitialAd(GlobalValues.interstitialID);
-            interstitial.LoadAd(new AdRequest());
+            loadInterstitial();
         }
+    }
+
+    void loadInterstitial()
+    {
+        interstitial = new InterstitialAd(GlobalValues.interstitialID);
+        interstitial.LoadAd(new AdRequest());
     }
 
     public void ShowInterstitial()
@@ -42,8 +47,7 @@ public class Ads_Script : MonoBehaviour
         if (interstitial != null && interstitial.IsLoaded())
         {
             interstitial.Show();
-            interstitial = new InterstitialAd(GlobalValues.interstitialID);
-            interstitial.LoadAd(new AdRequest());
+            loadInterstitial();
         }
     }
 

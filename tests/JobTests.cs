@@ -246,7 +246,7 @@ public class JobTests
         Assert.Null(s.Pref("0"));
     }
 
-    internal static GameObject Block(string name, Transform parent, float x)
+    static GameObject Block(string name, Transform parent, float x)
     {
         var b = new GameObject(name);
         b.AddComponent<MeshFilter>();
@@ -256,6 +256,14 @@ public class JobTests
         return b;
     }
 
+    /// <summary>A raw model: blocks named by colour at those x positions.</summary>
+    internal static Transform Raw(params (string name, float x)[] blocks)
+    {
+        var raw = new GameObject("Raw").transform;
+        foreach (var (name, x) in blocks) Block(name, raw, x);
+        return raw;
+    }
+
     [Fact]
     public void J15_Editor_sets_up_raw_and_new_template_models_and_removes_extra_blocks()
     {
@@ -263,9 +271,7 @@ public class JobTests
         Host.playing = false;
         try
         {
-            var raw = new GameObject("Raw").transform;
-            foreach (var (name, x) in new[] { ("FF0000_a", 0f), ("FF0000_b", 0.5f), ("FF0000_c", 2f), ("00FF00_a", 4), ("00FF00_b", 6) })
-                Block(name, raw, x);
+            Transform raw = Raw(("FF0000_a", 0f), ("FF0000_b", 0.5f), ("FF0000_c", 2f), ("00FF00_a", 4), ("00FF00_b", 6));
             var editor = new GameObject("Editor").AddComponent<Editor>();
             (editor.character, editor.parentPrefab, editor.newApplication) = (raw, new GameObject("Row"), true);
             editor.setUp();

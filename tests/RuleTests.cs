@@ -92,9 +92,7 @@ public class RuleTests
         Host.playing = false;
         try
         {
-            var raw = new GameObject("Raw").transform;
-            foreach (var (name, x) in new[] { ("FF0000", 0f), ("FF0000", 0.3f), ("FF0000", 0.6f), ("FF0000", 1.2f), ("00FF00", 3), ("FF0000", 5), ("zzzzzz", 7) })
-                Block(name, raw, x);
+            Transform raw = Raw(("FF0000", 0f), ("FF0000", 0.3f), ("FF0000", 0.6f), ("FF0000", 1.2f), ("00FF00", 3), ("FF0000", 5), ("zzzzzz", 7));
             var editor = new GameObject("Editor").AddComponent<Editor>();
             (editor.character, editor.parentPrefab) = (raw, new GameObject("Row"));
             editor.removeOverlap();
