@@ -295,10 +295,12 @@ public class Editor : MonoBehaviour
         }
         center = center / count;
         character.SendMessage("setName", count.ToString());
-        // Moves the wrapper to the new centre and zeroes the local offset, so the remaining blocks
-        // sit around the pivot.
+        // Moves the wrapper to the new centre and zeroes the local offset; the rows are moved back
+        // by the same offset, so the remaining blocks stay in place around the pivot.
+        Vector3 offset = center - character.position;
         character.parent.position =  center;
         character.localPosition = Vector3.zero;
+        foreach (Transform child in character) child.position -= offset;
     }
 
    /// <summary>

@@ -586,6 +586,10 @@ public class GameManager : AdsCalling
         effects.startColor = colorList[colorIdentifer];
         float grayScale = colorList[colorIdentifer].grayscale;
         greyColorList[colorIdentifer] = new Color(grayScale, grayScale, grayScale);
+        if (GlobalValues.isGrayScale)
+        {
+            greyMaterialList[colorIdentifer].color = greyColorList[colorIdentifer];
+        }
         PlayerPrefs.DeleteKey('C' + GlobalValues.currentModel.ToString() + '-' + colorIdentifer.ToString());
         colorPallete.SetActive(false);
         controls.GetComponent<Canvas>().renderMode = RenderMode.ScreenSpaceOverlay;

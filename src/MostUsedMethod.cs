@@ -205,6 +205,7 @@ public class MostUsedMethod : MonoBehaviour {
             AndroidJavaObject singlePackage = launchIntent.Call<AndroidJavaObject>("get", i);
             // We will get the package name here .
             string p = singlePackage.Get<string>("packageName");
+            singlePackage.Dispose();
 
             // Returns at the first exact name match; an empty package list gives false.
             if (p.CompareTo(package) == 0)

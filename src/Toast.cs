@@ -30,8 +30,9 @@ public class Toast : MonoBehaviour
     {
         toast_Text.text = message;
         _canvasGroup.alpha = 1;
-        // Each Show schedules its own Hide. A second Show within the delay is still hidden by the
-        // first call's timer.
+        // A second Show within the delay cancels the first call's Hide, so each message keeps its
+        // own delay.
+        CancelInvoke("Hide");
         Invoke("Hide", hideDelay);
     }
 

@@ -288,6 +288,7 @@ public class JobTests
             editor.removeExtraBlocks();
             Assert.Equal(new[] { "2", "1", "1", "Corners" }, new[] { raw }.Concat(raw.Cast<Transform>()).Select(t => t.name));
             Assert.Equal(("empty", 4f), (raw.GetChild(1).GetChild(0).tag, raw.parent.position.x));
+            Assert.Equal((2f, 6f), (raw.GetChild(0).GetChild(0).position.x, raw.GetChild(1).GetChild(0).position.x));
 
             var template = new GameObject("T").transform;
             template.gameObject.AddComponent<CheckLevelCompletion>();

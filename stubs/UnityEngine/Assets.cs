@@ -272,7 +272,7 @@ namespace UnityEngine
     /// The Android device: the current activity, its package manager (the installed packages are the
     /// comma-separated ANDROID_PACKAGES, none when unset) and the share sheet, which it prints.
     /// </summary>
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         readonly string className;
         readonly Dictionary<string, object> fields = new Dictionary<string, object>();
@@ -284,6 +284,8 @@ namespace UnityEngine
             : fieldName.StartsWith("ACTION_") ? "android.intent.action." + fieldName.Substring(7)
             : (object)("android.intent.extra." + fieldName.Substring(6)));
         public void Call(string methodName, params object[] args) => Call<object>(methodName, args);
+        // The stand-in holds no Java reference, so there is nothing to release.
+        public void Dispose() { }
 
         public T CallStatic<T>(string methodName, params object[] args)
         {

@@ -202,6 +202,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) => Host.StartRoutine(this, (IEnumerator)Host.Method(GetType(), methodName, 0).Invoke(this, null));
         public Coroutine StartCoroutine(string methodName, object value) => Host.StartRoutine(this, (IEnumerator)Host.Method(GetType(), methodName, 1).Invoke(this, new[] { value }));
         public void Invoke(string methodName, float time) => Host.invokes.Add((this, methodName, Host.time + time));
+        public void CancelInvoke(string methodName) => Host.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
     }
 
     public class Transform : Component, IEnumerable
