@@ -274,10 +274,9 @@ namespace UnityEngine
     /// </summary>
     public class AndroidJavaObject : IDisposable
     {
-        readonly string className;
         readonly Dictionary<string, object> fields = new Dictionary<string, object>();
 
-        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+        public AndroidJavaObject(string className, params object[] args) { }
 
         public T Get<T>(string fieldName) => (T)fields[fieldName];
         public T GetStatic<T>(string fieldName) => (T)(fieldName == "currentActivity" ? new AndroidJavaObject("android.app.Activity")
