@@ -81,7 +81,7 @@ public class Editor : MonoBehaviour
                 child.name = name;
 
             }
-            catch (Exception e) { }
+            catch (Exception) { }
         }
     }
 
@@ -108,7 +108,7 @@ public class Editor : MonoBehaviour
             }
             else
             {
-                rowObject = (GameObject)Instantiate(parentPrefab, character, true);
+                rowObject = Instantiate(parentPrefab, character, true);
                 rowObject.name = child.name;
                 // The new row takes index count, just ahead of the ungrouped blocks, so the loop
                 // keeps walking the ungrouped ones in order.
@@ -188,11 +188,9 @@ public class Editor : MonoBehaviour
             DestroyImmediate(character.GetChild(0).gameObject);
         }
         character.position = center;
-        int noOfChildren;
 
-        // The counter never changes; the loop ends because every SetParent call takes child 0 out
-        // of the copy.
-        for (noOfChildren = 0; noOfChildren < newParents.transform.childCount;)
+        // Every SetParent call takes child 0 out of the copy.
+        while (0 < newParents.transform.childCount)
         {
             newParents.transform.GetChild(0).SetParent(character, true);
         }

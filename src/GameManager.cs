@@ -84,7 +84,7 @@ public class GameManager : AdsCalling
         
         // The prefab's root wraps the model; its first child carries the block count in its name
         // and the CheckLevelCompletion list.
-        character = Instantiate((Resources.Load("Shapes/" + GlobalValues.currentModel, typeof(GameObject)) as GameObject));
+        character = Instantiate(Resources.Load("Shapes/" + GlobalValues.currentModel, typeof(GameObject)) as GameObject);
 
         character.name = "character";
         character = character.transform.GetChild(0).gameObject;
@@ -109,7 +109,7 @@ public class GameManager : AdsCalling
             float grayScale = color.grayscale;
             greyColorList.Add(new Color(grayScale, grayScale, grayScale));
            
-            material = ((Material)Instantiate(colorMaterial));
+            material = Instantiate(colorMaterial);
             material.color = color;
             character.transform.GetChild(i).SendMessage("setMaterial", material);
             colorMaterialList.Add(material);
@@ -557,7 +557,7 @@ public class GameManager : AdsCalling
             greyColorList[colorIdentifer] = new Color(grayScale, grayScale, grayScale);
             if (GlobalValues.isGrayScale)
             {
-                greyMaterialList[colorIdentifer].color = greyColorList[colorIdentifer]; ;
+                greyMaterialList[colorIdentifer].color = greyColorList[colorIdentifer];
             }
         }
         else
@@ -571,7 +571,7 @@ public class GameManager : AdsCalling
         GlobalValues.isColorPanelOpen = false;
         colorPallete.SetActive(false);
         controls.GetComponent<Canvas>().renderMode =  RenderMode.ScreenSpaceOverlay;
-        string key = ('C' + GlobalValues.currentModel.ToString() + '-' + colorIdentifer.ToString());
+        string key = 'C' + GlobalValues.currentModel.ToString() + '-' + colorIdentifer.ToString();
         // Written as F2 with invariant culture, so a value such as 0.50 is read back correctly by
         // userSelectedColors.
         string value = colorPicker.color.r.ToString("F2", CultureInfo.InvariantCulture) + ',' + colorPicker.color.g.ToString("F2", CultureInfo.InvariantCulture) + ',' + colorPicker.color.b.ToString("F2", CultureInfo.InvariantCulture) ;
@@ -599,7 +599,7 @@ public class GameManager : AdsCalling
     public void reset()
     {
         Camera.main.transform.position = initialPosition;
-        character.transform.eulerAngles = (initialRotation);
+        character.transform.eulerAngles = initialRotation;
         Camera.main.fieldOfView = intiialZoom;
         Camera.main.backgroundColor = Color.white;
         convertGrayScale();

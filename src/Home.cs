@@ -27,7 +27,7 @@ public class Home : MonoBehaviour
         // visit to this scene in a session.
         if (!GlobalValues.isMusicActive)
         {
-            GameObject musicObj = Instantiate(musicPrefab) as GameObject;
+            GameObject musicObj = Instantiate(musicPrefab);
             musicObj.name = "Music";
             GlobalValues.isMusicActive = true;
             Invoke("userSetting", .05f);
@@ -184,7 +184,7 @@ public class Home : MonoBehaviour
     {
         for (int i = 0; i < GlobalValues.totalModels; i++)
         {
-           float progress =  PlayerPrefs.GetInt("p" + i.ToString(),0) * 1f;
+           float progress =  PlayerPrefs.GetInt("p" + i.ToString(),0);
             PlayerPrefs.SetFloat("p"+i.ToString(), progress);
             // Only models with progress get their cell string converted. Each ':'-separated entry
             // "x-y" becomes "n-y", where n is the count of '0' characters in y, so "a-1001:b-00"

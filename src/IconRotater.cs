@@ -9,6 +9,6 @@ public class IconRotater : MonoBehaviour
     {
         // Turns 0.2 degrees per frame, so the speed follows frame rate: 12 degrees a second at 60
         // fps.
-        this.gameObject.transform.Rotate(0f, 0f, 0.2f);
+        transform.Rotate(0f, 0f, 0.2f);
     }
 }

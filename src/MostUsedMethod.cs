@@ -289,13 +289,11 @@ public class MostUsedMethod : MonoBehaviour {
         get
         {
             // Any nonzero stored value reads as rated.
-            return PlayerPrefs.GetInt("israted1", 0) == 0 ? false : true;
+            return PlayerPrefs.GetInt("israted1", 0) != 0;
         }
         set
         {
-            int intvalue = (value) ? 1 : 0;
-
-            PlayerPrefs.SetInt("israted1", intvalue);
+            PlayerPrefs.SetInt("israted1", value ? 1 : 0);
         }
     }
 
@@ -304,7 +302,7 @@ public class MostUsedMethod : MonoBehaviour {
         // The prompt appears once gpcount exceeds 5 (from 6 on), and only until isRated is set.
         if (gamePlayedCount > 5)
         {
-            return (((isRated) ? false : true));
+            return !isRated;
         }
         return false;
     }

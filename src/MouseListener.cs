@@ -65,7 +65,7 @@ public class MouseListener : MonoBehaviour
         {
 			// A release colors the block only while the EventSystem has no selected object and the
 			// color panel is closed.
-			if ((EventSystem.current.currentSelectedGameObject == null && !GlobalValues.isColorPanelOpen))
+			if (EventSystem.current.currentSelectedGameObject == null && !GlobalValues.isColorPanelOpen)
 			{
 				this.changeColor();
 			}

@@ -54,7 +54,7 @@ public class UIManager : AdsCalling
             {
                googleInterstitialAds();
 
-               if (this.gameManager.resumePanel.activeInHierarchy)
+               if (gameManager.resumePanel.activeInHierarchy)
                {
                    gameManager.resumePanel.SetActive(false);
                    SceneManager.LoadScene("List");
@@ -82,7 +82,7 @@ public class UIManager : AdsCalling
 
         // SendMessage reaches setValues on any component of this GameObject. With no receiver,
         // Unity logs an error.
-        base.gameObject.SendMessage("setValues");
+        gameObject.SendMessage("setValues");
     }
 
     //Method To Disapper UI while taking the Screeenshot .
