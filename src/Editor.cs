@@ -180,7 +180,7 @@ public class Editor : MonoBehaviour
     /// </summary>
     public void setParentPosition() {
 
-        GameObject newParents = Instantiate(character.gameObject);
+        GameObject newParent = Instantiate(character.gameObject);
      
 
         while (0 < character.childCount)
@@ -190,14 +190,14 @@ public class Editor : MonoBehaviour
         character.position = center;
 
         // Every SetParent call takes child 0 out of the copy.
-        while (0 < newParents.transform.childCount)
+        while (0 < newParent.transform.childCount)
         {
-            newParents.transform.GetChild(0).SetParent(character, true);
+            newParent.transform.GetChild(0).SetParent(character, true);
         }
-        newParents.transform.position = character.position;
+        newParent.transform.position = character.position;
         // Only character should keep the completion checker, so the copy's one is removed.
-        Destroy(newParents.GetComponent<CheckLevelCompletion>());
-        character.SetParent(newParents.transform, true);
+        Destroy(newParent.GetComponent<CheckLevelCompletion>());
+        character.SetParent(newParent.transform, true);
 
     }
 

@@ -102,10 +102,10 @@ public class GameManager : AdsCalling
         for (int i = 0; i < character.transform.childCount - 1; i++)
         {
             color = colorList[i];
-            GameObject temp = Instantiate(colorButton, buttonList);
-            temp.name = i.ToString();
-            temp.GetComponent<Image>().color = color;
-            temp.GetComponentInChildren<Text>().text = (i + 1).ToString();
+            GameObject button = Instantiate(colorButton, buttonList);
+            button.name = i.ToString();
+            button.GetComponent<Image>().color = color;
+            button.GetComponentInChildren<Text>().text = (i + 1).ToString();
             float grayScale = color.grayscale;
             greyColorList.Add(new Color(grayScale, grayScale, grayScale));
            
@@ -328,8 +328,8 @@ public class GameManager : AdsCalling
             {
                 greyMaterialList[colorIdentifer].color = Color.white;
             }
-            Transform Previous = character.transform.GetChild(colorIdentifer);
-            foreach (Transform box in Previous) {
+            Transform previousRow = character.transform.GetChild(colorIdentifer);
+            foreach (Transform box in previousRow) {
                 // Only blocks that were highlighted go back to empty; coloured blocks keep their
                 // tag.
                 if (box.tag == "grey")

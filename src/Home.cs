@@ -191,19 +191,19 @@ public class Home : MonoBehaviour
             // becomes "2-1001:2-00". An entry without '-' throws.
             if (progress > 0)
             {
-                string debug = PlayerPrefs.GetString(i.ToString(), "0");
-                string[] debug2 = debug.Split(':');
-                debug = null;
-                for (int j = 0; j < debug2.Length; j++)
+                string record = PlayerPrefs.GetString(i.ToString(), "0");
+                string[] entries = record.Split(':');
+                record = null;
+                for (int j = 0; j < entries.Length; j++)
                 {
-                    string[] debug3 = debug2[j].Split('-');
-                    int txt = debug3[1].Count(s => (s == '0'));
-                    // debug starts as null, which C# concatenates as an empty string.
-                    debug += txt + "-" + debug3[1] + ":";
+                    string[] entry = entries[j].Split('-');
+                    int zeroCount = entry[1].Count(s => (s == '0'));
+                    // record starts as null, which C# concatenates as an empty string.
+                    record += zeroCount + "-" + entry[1] + ":";
                 }
                 // Drops the trailing ':' left by the loop.
-                debug = debug.Remove(debug.Length - 1);
-                PlayerPrefs.SetString(i.ToString(), debug);
+                record = record.Remove(record.Length - 1);
+                PlayerPrefs.SetString(i.ToString(), record);
             }
         }
     }

@@ -23,9 +23,9 @@ public class LoadingScript : MonoBehaviour
         {
             // A nonzero "p" + index float means a saved preview jpg should exist under
             // persistentDataPath/List. Zero uses the bundled Resources/Images sprite.
-            float temp = PlayerPrefs.GetFloat("p" + currentIndex, 0);
+            float progress = PlayerPrefs.GetFloat("p" + currentIndex, 0);
 
-            if (temp != 0)
+            if (progress != 0)
             {
                 string tempImagePath = Application.persistentDataPath + "/List/" + currentIndex + ".jpg";
 
@@ -81,9 +81,9 @@ public class LoadingScript : MonoBehaviour
     /// </summary>
     public void loadTempImage(int identifier)
     {
-        float temp = PlayerPrefs.GetFloat("p" + GlobalValues.currentModel, 0);
+        float progress = PlayerPrefs.GetFloat("p" + GlobalValues.currentModel, 0);
 
-        if (temp != 0)
+        if (progress != 0)
         {
             string tempImagePath = Application.persistentDataPath + "/List/" + GlobalValues.currentModel + ".jpg";
 

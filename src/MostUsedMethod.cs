@@ -190,25 +190,25 @@ public class MostUsedMethod : MonoBehaviour {
     /// </summary>
     public static bool checkPackageAppIsPresent(string package)
     {
-        AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 
-        AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
 
         // Get All the packages .
-        AndroidJavaObject launchIntent = packageManager.Call<AndroidJavaObject>("getInstalledPackages", 0);
+        AndroidJavaObject installedPackages = packageManager.Call<AndroidJavaObject>("getInstalledPackages", 0);
 
-        int size = launchIntent.Call<int>("size"); // Get the Number of Packages .
+        int size = installedPackages.Call<int>("size"); // Get the Number of Packages .
 
         for (int i = 0; i < size; i++)
         {
-            AndroidJavaObject singlePackage = launchIntent.Call<AndroidJavaObject>("get", i);
+            AndroidJavaObject singlePackage = installedPackages.Call<AndroidJavaObject>("get", i);
             // We will get the package name here .
-            string p = singlePackage.Get<string>("packageName");
+            string packageName = singlePackage.Get<string>("packageName");
             singlePackage.Dispose();
 
             // Returns at the first exact name match; an empty package list gives false.
-            if (p.CompareTo(package) == 0)
+            if (packageName.CompareTo(package) == 0)
             {
                 return true;
             }

@@ -33,9 +33,9 @@ public class UIManager : AdsCalling
 
         // colors must not be empty: Random.Range(0, 0) returns 0, and indexing would throw. x, y
         // and z are used as r, g and b.
-        int temp = UnityEngine.Random.Range(0, GlobalValues.colors.Count);
+        int colorIndex = UnityEngine.Random.Range(0, GlobalValues.colors.Count);
 
-        currentColor = new Color(GlobalValues.colors[temp].x, GlobalValues.colors[temp].y, GlobalValues.colors[temp].z);
+        currentColor = new Color(GlobalValues.colors[colorIndex].x, GlobalValues.colors[colorIndex].y, GlobalValues.colors[colorIndex].z);
 
         Camera.main.backgroundColor = currentColor;
     }
