@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test per job of shared/design.md, through the player's commands.</summary>
+/// <summary>One test for each thing a user does, through the player's commands.</summary>
 public class JobTests
 {
     internal const string Check = "\uF05D", Slot0 = "click Canvas/Scroller/#0/#1", Picker = "PickerCanvas/ColorPallete/";
@@ -31,7 +31,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J01_Launch_restores_settings_and_saved_thumbnails()
+    public void Launch_restores_settings_and_saved_thumbnails()
     {
         var first = new Session();
         first.Run(Cmd("click Canvas/Settings", "click Canvas/SettingPanel/Music", "click Canvas/SettingPanel/LongPress",
@@ -47,7 +47,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J02_Home_settings_switch_music_and_long_press_and_are_remembered()
+    public void Home_settings_switch_music_and_long_press_and_are_remembered()
     {
         var s = new Session();
         string o = s.Run("click Canvas/Settings", "click Canvas/SettingPanel/Music", "click Canvas/SettingPanel/LongPress", "click Canvas/SettingPanel/Close");
@@ -63,7 +63,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J03_Tutorial_plays_the_video_and_close_pauses_it()
+    public void Tutorial_plays_the_video_and_close_pauses_it()
     {
         var s = new Session();
         Assert.Equal("video: playing", s.Run("click Canvas/Tutorial"));
@@ -73,7 +73,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J04_Escape_opens_the_exit_dialog_no_closes_yes_quits()
+    public void Escape_opens_the_exit_dialog_no_closes_yes_quits()
     {
         var s = new Session();
         s.Run("key Escape");
@@ -84,7 +84,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J05_Home_links_like_rate_share_and_remove_ads()
+    public void Home_links_like_rate_share_and_remove_ads()
     {
         var s = new Session();
         Assert.Equal("open url: https://www.facebook.com/Sample-Page-0000000000000000/", s.Run("click Canvas/LikeUs"));
@@ -97,7 +97,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J06_List_opens_pictures_goes_home_and_asks_for_a_rating_on_the_third_visit()
+    public void List_opens_pictures_goes_home_and_asks_for_a_rating_on_the_third_visit()
     {
         var s = new Session();
         s.Run("click Canvas/Play");
@@ -117,7 +117,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J07_Game_starts_with_numbered_coloured_palette_and_grey_model()
+    public void Game_starts_with_numbered_coloured_palette_and_grey_model()
     {
         var s = Game();
         string o = s.Run("show Controls/Palette", "show " + B(0, 0), "show " + B(1, 3));
@@ -127,7 +127,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J08_Resume_yes_replays_saved_progress_and_no_clears_it()
+    public void Resume_yes_replays_saved_progress_and_no_clears_it()
     {
         const string saved = "int isNewTemplate=1\nfloat p0=50\nstring 0=0-1,1,1,1:4-0,0,0,0";
         var s = Game(saved);
@@ -146,7 +146,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J09_Palette_selects_then_picks_saves_and_resets_a_colour()
+    public void Palette_selects_then_picks_saves_and_resets_a_colour()
     {
         var s = Game();
         s.Run("click Controls/Palette/#0");
@@ -164,7 +164,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_Colouring_by_tap_and_long_press_drag_finishes_rows_and_picture()
+    public void Colouring_by_tap_and_long_press_drag_finishes_rows_and_picture()
     {
         var s = new Session();
         s.Run("click Canvas/Settings", "click Canvas/SettingPanel/LongPress", "click Canvas/SettingPanel/Close", "click Canvas/Play", Slot0);
@@ -184,7 +184,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_View_switches_grey_and_numbered_colour_and_resets_with_animation()
+    public void View_switches_grey_and_numbered_colour_and_resets_with_animation()
     {
         var s = Game();
         Assert.Equal("1 [grey] material #808080 Textures/1\n2 [empty] material #FFFFFF Textures/2",
@@ -204,7 +204,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_Back_saves_progress_and_thumbnail_and_shows_the_interstitial()
+    public void Back_saves_progress_and_thumbnail_and_shows_the_interstitial()
     {
         var s = Game();
         string o = s.Run(Cmd("click Controls/Palette/#0", Tap(0, 0), "click Controls/Back"));
@@ -217,7 +217,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_Completion_screen_shares_saves_to_gallery_and_rates()
+    public void Completion_screen_shares_saves_to_gallery_and_rates()
     {
         var s = Game("int isNewTemplate=1\nfloat p0=100\nstring 0=0-1,1,1,1:0-1,1,1,1");
         s.Run("click ResumeCanvas/ResumePanel/Yes", "frames 20", "click Complete/FireCrackers/Rating/Later");
@@ -238,7 +238,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_Key_S_writes_the_designer_thumbnail()
+    public void Key_S_writes_the_designer_thumbnail()
     {
         var s = Game();
         Assert.Equal("error: " + s.data, s.Run("key S"));
@@ -265,7 +265,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_Editor_sets_up_raw_and_new_template_models_and_removes_extra_blocks()
+    public void Editor_sets_up_raw_and_new_template_models_and_removes_extra_blocks()
     {
         new Session();
         Host.playing = false;
@@ -311,7 +311,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_MostUsedMethod_rates_shares_takes_screenshots_and_gives_ad_ids()
+    public void MostUsedMethod_rates_shares_takes_screenshots_and_gives_ad_ids()
     {
         var s = new Session("int gpcount=9", "com.android.vending");
         var m = MostUsedMethod.Instance;
@@ -330,7 +330,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_Small_scene_scripts_animate_open_links_load_levels_and_colour_renderers()
+    public void Small_scene_scripts_animate_open_links_load_levels_and_colour_renderers()
     {
         var s = new Session();
         Transform icon = s.Find("Canvas/Icon").transform;
