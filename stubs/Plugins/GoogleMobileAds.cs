@@ -6,7 +6,7 @@ namespace GoogleMobileAds.Api
 {
     public class AdRequest { }
 
-    public class AdFailedToLoadEventArgs : EventArgs { public string Message; }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
     public class CustomNativeEventArgs : EventArgs { }
 
@@ -24,11 +24,6 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request)
         {
             Host.Print("ad: banner " + adUnitId + " shown at " + position);
-        }
-
-        public void Show()
-        {
-            Host.Print("ad: banner " + adUnitId + " shown");
         }
 
         public void Hide()

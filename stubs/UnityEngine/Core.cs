@@ -541,7 +541,6 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static bool isPlaying => Host.playing;
         public static string identifier => "com.example.colorbynumber";
         /// <summary>PERSISTENT_DATA_PATH, or ./Data; made when it is missing, as the device has it.</summary>
         public static string persistentDataPath =>

@@ -101,16 +101,7 @@ namespace UnityEngine.Video
 {
     public class VideoPlayer : Behaviour
     {
-        public bool isPlaying { get; private set; }
-        public void Play()
-        {
-            isPlaying = true;
-            Host.Print("video: playing");
-        }
-        public void Pause()
-        {
-            isPlaying = false;
-            Host.Print("video: paused");
-        }
+        public void Play() => Host.Print("video: playing");
+        public void Pause() => Host.Print("video: paused");
     }
 }
